@@ -1,0 +1,17 @@
+using System;
+
+namespace Assets.scenes.game_scenes.common_shit.Player
+{
+    /// <summary>
+    /// Power-of-two values let items combine in one field; IronKey | Pizza is 5.
+    /// </summary>
+    [Flags]
+    public enum PlayerItemsEnum
+    {
+        None = 0,
+        IronKey = 1,
+        ElectroKey = 2,
+        Pizza = 4,
+        Documents = 8
+    }
+}
