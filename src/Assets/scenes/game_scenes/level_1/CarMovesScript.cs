@@ -1,3 +1,4 @@
+using Assets.scenes.game_scenes.common_shit.LightSystem;
 using UnityEngine;
 
 namespace Assets.scenes.game_scenes.level_1

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using UnityEngine;
 
 namespace Assets.scenes.main_menu_scene.scripts
@@ -33,6 +34,7 @@ namespace Assets.scenes.main_menu_scene.scripts
 			    SoundChanged = true;
 		    }
 	    }
+        [XmlIgnore]
         public bool SoundChanged
 	    {
 		    get
@@ -58,6 +60,7 @@ namespace Assets.scenes.main_menu_scene.scripts
 			    MusicChanged = true;
 		    }
 	    }
+        [XmlIgnore]
         public bool MusicChanged
 		{
 			get
@@ -83,6 +86,7 @@ namespace Assets.scenes.main_menu_scene.scripts
 			    ResolutionChanged = true;
 		    }
 	    }
+        [XmlIgnore]
         public bool ResolutionChanged
 	    {
 		    get

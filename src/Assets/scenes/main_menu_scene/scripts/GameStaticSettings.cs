@@ -22,13 +22,14 @@ namespace Assets.scenes.main_menu_scene.scripts
             {
                 try
                 {
-                    // If loading fails, model stays null and later getters and setters will throw.
+                    // If loading fails, the start values are used.
                     LoadConfigsFromFile(configfile);
                 }
                 catch (Exception ex)
                 {
                     Debug.Log("Error loading");
                     Debug.LogException(ex);
+                    model = GameSettingsModel.GetStartModel();
                 }
             }
             else

@@ -25,6 +25,8 @@ using Random = System.Random;
         
         public void ContinueButtonClick()
         {
+            var level = new LevelsModel().Levels.FindLast(x => x.OpenState == LevelState.Opened);
+            Application.LoadLevel("level_" + level.Id);
         }
 
         public void StartButtonClick()

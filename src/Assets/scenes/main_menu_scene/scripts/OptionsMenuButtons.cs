@@ -132,10 +132,16 @@ namespace Assets.scenes.main_menu_scene.scripts
         }
 
         public void ResolutionIncClick()
-        {}
+        {
+            if (Resolution != ResolutionsEnum.R1920X1080)
+                Resolution++;
+        }
 
         public void ResolutionDecClick()
-        {}
+        {
+            if (Resolution != ResolutionsEnum.R640X400)
+                Resolution--;
+        }
 
         
     }

@@ -8,5 +8,6 @@ namespace Assets.scenes.game_scenes.common_shit.Player
     {
         KameraDisable,
         DoorOpener,
+        Key,
     }
 }

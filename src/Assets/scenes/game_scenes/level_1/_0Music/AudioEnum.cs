@@ -3,11 +3,24 @@ using UnityEngine;
 
 namespace Assets.scenes.game_scenes.level_1._0Music
 {
+    /// <summary>
+    /// Avtobus is 0, so an unset AudioEnum field reads as Avtobus.
+    /// </summary>
     public enum AudioEnum
     {
-        BUSTED = 1 << 0,
-        HEAD_THE_BALL = 1 << 1,
-        NYAN_CAT = 1 << 2,
+        Avtobus,     
+        TakeKeys,
+        Door,
+        Keyboard,
+        KeyboardLong,
+        DocumentsFolder,
+        Printer,
+        WorkInOffice,
+        ServerRoom,
+        Photo,
+        BUSTED,
+        HEAD_THE_BALL,
+        NYAN_CAT,
     }
 
     /// <summary>
