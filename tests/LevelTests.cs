@@ -47,9 +47,11 @@ namespace Tests
             var camera = Game.Find("Main Camera").transform;
             Game.Walk("Vertical", 1, 20);
             Game.Walk("Horizontal", 1, 20);
-            Assert.Equal((0f, 2f), (camera.position.x, camera.position.y), new FloatPairComparer());
+            Assert.Equal(0, camera.position.x, 2);
+            Assert.Equal(2, camera.position.y, 2);
             Game.Walk("Horizontal", 1, 80);
-            Assert.Equal((10f, 2f), (camera.position.x, camera.position.y), new FloatPairComparer());
+            Assert.Equal(10, camera.position.x, 2);
+            Assert.Equal(2, camera.position.y, 2);
         }
 
         [Fact]
