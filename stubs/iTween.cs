@@ -2,6 +2,7 @@
 // RotateAdd leaves the target turned by its amount, punches and shakes leave it as it started, and
 // oncomplete is sent; a looping tween starts again instead.
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -96,17 +97,16 @@ public class iTween : MonoBehaviour
     /// </summary>
     public static void Stop()
     {
-        foreach (var tween in Engine.sceneObjects.SelectMany(o => o.components).OfType<iTween>().ToList())
-        {
-            tween.End();
-        }
+        Tweens().ForEach(t => t.End());
     }
 
     public static void StopByName(string name)
     {
-        foreach (var tween in Engine.sceneObjects.SelectMany(o => o.components).OfType<iTween>().Where(t => t.tweenName == name).ToList())
-        {
-            tween.End();
-        }
+        Tweens().FindAll(t => t.tweenName == name).ForEach(t => t.End());
+    }
+
+    private static List<iTween> Tweens()
+    {
+        return Engine.sceneObjects.SelectMany(o => o.components).OfType<iTween>().ToList();
     }
 }

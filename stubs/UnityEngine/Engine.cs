@@ -285,14 +285,8 @@ namespace UnityEngine
 
         private static void SendPair((Collider2D, Collider2D) pair, string message)
         {
-            foreach (var script in pair.Item1.gameObject.components.OfType<MonoBehaviour>().ToList())
-            {
-                Send(script, message, pair.Item2);
-            }
-            foreach (var script in pair.Item2.gameObject.components.OfType<MonoBehaviour>().ToList())
-            {
-                Send(script, message, pair.Item1);
-            }
+            pair.Item1.gameObject.SendMessage(message, pair.Item2);
+            pair.Item2.gameObject.SendMessage(message, pair.Item1);
         }
 
         internal static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask)
