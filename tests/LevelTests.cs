@@ -41,7 +41,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CameraTracksYAndHoldsXUntilPastTheTopAndBottomBorders()
+        public void CameraFollowsThePlayerButHoldsXNearTheTopAndBottomBorders()
         {
             Level();
             var camera = Game.Find("Main Camera").transform;
@@ -52,6 +52,11 @@ namespace Tests
             Game.Walk("Horizontal", 1, 80);
             Assert.Equal(10, camera.position.x, 2);
             Assert.Equal(2, camera.position.y, 2);
+            Game.Find("LevelBorders").transform.position = new Vector3(100, 100);
+            Game.Walk("Vertical", -1, 10);
+            Game.Walk("Horizontal", -1, 10);
+            Assert.Equal(9, camera.position.x, 2);
+            Assert.Equal(1, camera.position.y, 2);
         }
 
         [Fact]

@@ -56,6 +56,11 @@ namespace UnityEngine
                 .SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
+        }
+
         public override string ToString()
         {
             return name;

@@ -3,6 +3,7 @@ using System.Xml;
 using UnityEngine;
 using System.Xml.Serialization;
 using System.IO;
+using System.Linq;
 using Debug = UnityEngine.Debug;
 
 namespace Assets.scenes.main_menu_scene.scripts
@@ -67,11 +68,11 @@ namespace Assets.scenes.main_menu_scene.scripts
         private static void LoadConfigsFromFile(string configfile)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(GameSettingsModel));
-            FileStream stream = new FileStream(configfile, FileMode.Open);
+            using FileStream stream = new FileStream(configfile, FileMode.Open);
             XmlReaderSettings readerSettings = new XmlReaderSettings();
             // A null resolver stops the XML reader from fetching external resources.
             readerSettings.XmlResolver = null;
-            XmlReader reader = XmlReader.Create(stream, readerSettings);
+            using XmlReader reader = XmlReader.Create(stream, readerSettings);
             model = serializer.Deserialize(reader) as GameSettingsModel;
             reader.Close();
             stream.Close();
@@ -80,13 +81,13 @@ namespace Assets.scenes.main_menu_scene.scripts
         public static void SetMusic(int value)
         {
             model.MusicVolume = value;
-            var audioSource = UnityEngine.Object.FindObjectOfType<AudioSource>();
+            var audioSource = UnityEngine.Object.FindObjectsOfType<AudioSource>().FirstOrDefault(a => a.name.ToLower().IndexOf("music") != -1);
             if (audioSource == null)
             {
                 return;
             }
-            // Only the first AudioSource found is checked; its name must contain "music". Volume
-            // is value × 0.1, so 10 gives full volume.
+            // The first AudioSource whose name contains "music" is set. Volume is value × 0.1, so
+            // 10 gives full volume.
             if (audioSource.name.ToLower().IndexOf("music") != -1)
             {
                 audioSource.volume = 0.1f * model.MusicVolume;
@@ -101,7 +102,7 @@ namespace Assets.scenes.main_menu_scene.scripts
         public static void SetSounds(int value)
         {
             model.SoundsVolume= value;
-            var audioSource = UnityEngine.Object.FindObjectOfType<AudioSource>();
+            var audioSource = UnityEngine.Object.FindObjectsOfType<AudioSource>().FirstOrDefault(a => a.name.ToLower().IndexOf("sound") != -1);
             if (audioSource == null)
             {
                 return;

@@ -54,8 +54,9 @@ namespace Assets.scenes.game_scenes.common_shit.Player
             Vector3 oldPos = transform.position;
             Vector3 newPos = player.transform.position;
 
-            // Near a border on x, camera x holds and y tracks, and on y the reverse. Later borders
-            // overwrite earlier ones.
+            // Away from every border the camera follows the player. Near a border on x, camera x holds
+            // and y tracks, and on y the reverse. Later borders overwrite earlier ones.
+            transform.position = new Vector3(newPos.x, newPos.y, -100);
             foreach (var lb in LevelBord)
             {
                 if (Mathf.Abs(lb.transform.position.x - newPos.x) < cameraSize.x)

@@ -112,10 +112,14 @@ namespace Assets.scenes.game_scenes.level_1.doors
         }
 
         /// <summary>
-        /// Any collider leaving the trigger clears the flag, not only the player.
+        /// Only the player leaving the trigger clears the flag.
         /// </summary>
         void OnTriggerExit2D(Collider2D other)
         {
+            if (other.gameObject.tag != "Player")
+            {
+                return;
+            }
             OpenDoorGUI.SetActive(false);
             PlayerIsInTrigger = false;
         }

@@ -59,10 +59,14 @@ namespace Assets.scenes.game_scenes.level_1.doors
         }
 
         /// <summary>
-        /// Any collider leaving the trigger clears Grabbable, not only the player.
+        /// Only the player leaving the trigger clears Grabbable.
         /// </summary>
         void OnTriggerExit2D(Collider2D other)
         {
+            if (other.gameObject.tag != "Player")
+            {
+                return;
+            }
             Grabbable = false;
         }
     }
