@@ -138,11 +138,11 @@ namespace Assets.scenes.game_scenes.common_shit.Player
                 }
             }
 
-            var variable = Input.GetAxis("Vertical");
+            var v = Input.GetAxis("Vertical");
 
             // For example Speed 5, h 1 and a 0.02 s step give 0.1 units. A diagonal step can be up
             // to √2 times longer.
-            Vector2 moveTo = new Vector2(h, variable) * Speed * Time.fixedDeltaTime;
+            Vector2 moveTo = new Vector2(h, v) * Speed * Time.fixedDeltaTime;
 
             // The line is cast from the feet along this step. A hit on layerMask that is not
             // Player-tagged cancels the whole step, animation triggers included.

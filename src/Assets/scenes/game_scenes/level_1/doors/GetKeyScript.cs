@@ -45,15 +45,15 @@ namespace Assets.scenes.game_scenes.level_1.doors
             Grabbable = true;
             if (!Visited)
             {
-                Flowchart temp = FindObjectOfType(typeof(Flowchart)) as Flowchart;
-                if(temp == null)
+                Flowchart flowchart = FindObjectOfType(typeof(Flowchart)) as Flowchart;
+                if(flowchart == null)
                 {
                     Debug.Log("novelka == null");
                     return;
                 }
                 // The message name is built from the enum name, e.g. "first_visit_IronKey"; the
                 // flowchart needs a block for each item type.
-                temp.SendFungusMessage("first_visit_" + ItemType);
+                flowchart.SendFungusMessage("first_visit_" + ItemType);
                 Visited = true;
             }
         }

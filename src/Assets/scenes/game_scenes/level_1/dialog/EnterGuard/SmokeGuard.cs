@@ -244,15 +244,15 @@ namespace Assets.scenes.game_scenes.level_1.dialog.EnterGuard
         /// <summary>
         /// Checks the tag again so it can be called from outside with any PlayerMoves.
         /// </summary>
-        public void BustedByCops(PlayerMoves go)
+        public void BustedByCops(PlayerMoves playerMoves)
         {
-            if (go.tag != "Player")
+            if (playerMoves.tag != "Player")
             {
                 Debug.Log("player.tag != Player");
                 return;
             }
             PlayerMoves player;
-            player = go.GetComponent<PlayerMoves>();
+            player = playerMoves.GetComponent<PlayerMoves>();
             if (player == null)
             {
                 Debug.Log("player == null");

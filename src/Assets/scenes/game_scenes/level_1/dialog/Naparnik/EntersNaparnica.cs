@@ -62,8 +62,8 @@ namespace Assets.scenes.game_scenes.level_1.dialog.Naparnik
             if (State == NaparnicaLevelOneEnum.None)
             {
                 fc.SendFungusMessage("Podoshel k naparnice");
-                PlayerMoves kekme = PlayerGO.GetComponent<PlayerMoves>();
-                kekme.PauseMoves();
+                PlayerMoves playerMoves = PlayerGO.GetComponent<PlayerMoves>();
+                playerMoves.PauseMoves();
                 State = NaparnicaLevelOneEnum.StartDialog;
                 return;
             }
@@ -128,8 +128,8 @@ namespace Assets.scenes.game_scenes.level_1.dialog.Naparnik
         /// </summary>
         private void ShowOrganizationProblems()
         {
-            GameObject HudObject1 = GameObject.Find("PanelItemsGUI");
-            HudObject1.SetActive(false);
+            GameObject hudObject = GameObject.Find("PanelItemsGUI");
+            hudObject.SetActive(false);
             showingOchet = true;
             playersprite.gameObject.SetActive(false);
             playerlnatern.gameObject.SetActive(false);
