@@ -39,7 +39,7 @@ namespace Assets.scenes.game_scenes.level_1
                     // Cleared before spawning so the next FixedUpdate cannot spawn twice while the
                     // wait coroutine is pending.
                     spawnPointInfo.ReadyToSpawn = false;
-                    SwapnCar(spawnPointInfo);
+                    SpawnCar(spawnPointInfo);
                     StartCoroutine(MakeSpawnPointReady(spawnPointInfo));
                 }
             }
@@ -51,7 +51,7 @@ namespace Assets.scenes.game_scenes.level_1
             spawnPointInfo.ReadyToSpawn = true;
         }
 
-        private void SwapnCar(SpawnPointInfo spawnPointInfo)
+        private void SpawnCar(SpawnPointInfo spawnPointInfo)
         {
             // The integer Range excludes the upper bound, so the index is always valid; an empty
             // CarsPrefab list throws here.
