@@ -35,7 +35,6 @@ namespace Assets.scenes.main_menu_scene.scripts
             }
             else
             {
-                model = new GameSettingsModel();
                 model = GameSettingsModel.GetStartModel();
                 File.Create(configfile).Close();
                 try

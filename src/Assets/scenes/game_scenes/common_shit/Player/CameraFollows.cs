@@ -44,7 +44,7 @@ namespace Assets.scenes.game_scenes.common_shit.Player
 
             if (player == null)
             {
-                Debug.LogError($"player == null");
+                Debug.LogError("player == null");
                 return;
             }
         }

@@ -144,8 +144,7 @@ namespace Assets.scenes.game_scenes.level_1.dialog.EnterGuard
                     // Only a first hit tagged "Player" counts as being seen.
                     continue;
                 }
-                PlayerMoves player;
-                player = hit.collider.gameObject.GetComponent<PlayerMoves>();
+                PlayerMoves player = hit.collider.gameObject.GetComponent<PlayerMoves>();
                 if (player == null)
                 {
                     Debug.Log("player == null");
@@ -228,10 +227,9 @@ namespace Assets.scenes.game_scenes.level_1.dialog.EnterGuard
             {
                 return;
             }
-            if ((other.gameObject.tag == "Player"))
+            if (other.gameObject.tag == "Player")
             {
-                PlayerMoves player;
-                player = other.GetComponent<PlayerMoves>();
+                PlayerMoves player = other.GetComponent<PlayerMoves>();
                 if (player == null)
                 {
                     Debug.Log("player == null");
@@ -251,8 +249,7 @@ namespace Assets.scenes.game_scenes.level_1.dialog.EnterGuard
                 Debug.Log("player.tag != Player");
                 return;
             }
-            PlayerMoves player;
-            player = playerMoves.GetComponent<PlayerMoves>();
+            PlayerMoves player = playerMoves.GetComponent<PlayerMoves>();
             if (player == null)
             {
                 Debug.Log("player == null");
