@@ -73,8 +73,6 @@ namespace Assets.scenes.main_menu_scene.scripts
             readerSettings.XmlResolver = null;
             using XmlReader reader = XmlReader.Create(stream, readerSettings);
             model = serializer.Deserialize(reader) as GameSettingsModel;
-            reader.Close();
-            stream.Close();
         }
 
         public static void SetMusic(int value)
@@ -87,10 +85,7 @@ namespace Assets.scenes.main_menu_scene.scripts
             }
             // The first AudioSource whose name contains "music" is set. Volume is value × 0.1, so
             // 10 gives full volume.
-            if (audioSource.name.ToLower().IndexOf("music") != -1)
-            {
-                audioSource.volume = 0.1f * model.MusicVolume;
-            }
+            audioSource.volume = 0.1f * model.MusicVolume;
         }
 
         public static int GetMusic()
@@ -106,10 +101,7 @@ namespace Assets.scenes.main_menu_scene.scripts
             {
                 return;
             }
-            if (audioSource.name.ToLower().IndexOf("sound") != -1)
-            {
-                audioSource.volume = 0.1f * model.SoundsVolume;
-            }
+            audioSource.volume = 0.1f * model.SoundsVolume;
         }
 
         public static int GetSound()
