@@ -16,7 +16,7 @@ namespace Fungus
         /// </summary>
         public void SendFungusMessage(string message)
         {
-            foreach (var block in gameObject.components.OfType<Block>().Where(b => b.message == message).ToList())
+            foreach (var block in gameObject.GetComponents<Block>().Where(b => b.message == message).ToList())
             {
                 selectedBlock = block;
                 block.Execute();

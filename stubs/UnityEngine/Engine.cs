@@ -247,10 +247,17 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>
+        /// The components of the scene's active objects.
+        /// </summary>
+        internal static IEnumerable<Component> ActiveComponents()
+        {
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components);
+        }
+
         private static List<Collider2D> Colliders()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components)
-                .OfType<Collider2D>().Where(c => c.enabled).ToList();
+            return ActiveComponents().OfType<Collider2D>().Where(c => c.enabled).ToList();
         }
 
         /// <summary>

@@ -52,13 +52,12 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return Engine.objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+            return Engine.ActiveComponents().FirstOrDefault(type.IsInstanceOfType);
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
+            return Engine.ActiveComponents().OfType<T>().ToArray();
         }
 
         public override string ToString()
